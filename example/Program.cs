@@ -14,6 +14,11 @@ public class Program
 {
     public static bool quit = false;
 
+    static Program()
+    {
+        Application.quitting += () => quit = true;
+    }
+
     public static void Main()
     {
         Open();
@@ -31,7 +36,6 @@ public class Program
     public static void Open()
     {
         quit = false;
-        Application.quitting += () => quit = true;
         SceneManager.sceneBuilder = Scenes.Build;
         SceneManager.LoadScene(0);
     }

@@ -42,8 +42,7 @@ public static class Scenes
         screen.treeBackground = new Sprite("treeBackground");
         screen.rockBackground = new Sprite("rockBackground");
         screen.metalBackground = new Sprite("metalBackground");
-        screen.background = Make<SpriteRenderer>("background", true).gameObject;
-        screen.background.GetComponent<SpriteRenderer>().sprite = screen.basebackground;
+        screen.background = Drawn("background", screen.basebackground);
         screen.baseCanvas = Make<Canvas>("baseCanvas", true);
         screen.treeCanvas = Make<Canvas>("treeCanvas", false);
         screen.rockCanvas = Make<Canvas>("rockCanvas", false);
@@ -52,17 +51,14 @@ public static class Scenes
         screen.timerText2 = Label("timerText2", "10", false);
         screen.timerText3 = Label("timerText3", "10", false);
         // The buildings that the gathering screens hide are the ones whose sprite a repair swaps.
-        screen.building1 = repair.building1Sprite = Make<SpriteRenderer>("building1", true).gameObject;
-        screen.building2 = repair.building2Sprite = Make<SpriteRenderer>("building2", true).gameObject;
-        screen.building3 = repair.building3Sprite = Make<SpriteRenderer>("building3", true).gameObject;
+        screen.building1 = repair.building1Sprite = Drawn("building1", new Sprite("broken"));
+        screen.building2 = repair.building2Sprite = Drawn("building2", new Sprite("broken"));
+        screen.building3 = repair.building3Sprite = Drawn("building3", new Sprite("broken"));
         screen.character = new GameObject("character");
 
         repair.building1fixed = new Sprite("building1fixed");
         repair.building2fixed = new Sprite("building2fixed");
         repair.building3fixed = new Sprite("building3fixed");
-        repair.building1Sprite.GetComponent<SpriteRenderer>().sprite = new Sprite("broken");
-        repair.building2Sprite.GetComponent<SpriteRenderer>().sprite = new Sprite("broken");
-        repair.building3Sprite.GetComponent<SpriteRenderer>().sprite = new Sprite("broken");
         repair.panel1 = new GameObject("panel1");
         repair.panel2 = new GameObject("panel2");
         repair.panel3 = new GameObject("panel3");
@@ -98,6 +94,13 @@ public static class Scenes
         Text label = Make<Text>(name, active);
         label.text = text;
         return label;
+    }
+
+    static GameObject Drawn(string name, Sprite sprite)
+    {
+        SpriteRenderer renderer = Make<SpriteRenderer>(name, true);
+        renderer.sprite = sprite;
+        return renderer.gameObject;
     }
 
     /// <summary>
