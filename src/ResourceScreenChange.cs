@@ -36,7 +36,8 @@ public class ResourceScreenChange : MonoBehaviour
 
     /// <summary>
     /// 0 shows the base scene, and 1, 2 and 3 open the wood, stone and metal screens. Other values
-    /// do nothing. The open flags set here are cleared only in Update, once the timer runs out.
+    /// do nothing. The open flags set here are cleared, and the timer reset, when 0 shows the base
+    /// scene: from a button, or from Update once the timer runs out.
     /// </summary>
     public void changeCanvas(int i)
     {
@@ -59,7 +60,10 @@ public class ResourceScreenChange : MonoBehaviour
             building2.gameObject.SetActive(true);
             building3.gameObject.SetActive(true);
             character.gameObject.SetActive(true);
-            
+            treeOpen = false;
+            rockOpen = false;
+            metalOpen = false;
+            timer = 10;
         }
 
         else if (i == 1)

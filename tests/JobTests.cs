@@ -98,6 +98,13 @@ public class JobTests
         Program.Run("changeCanvas 3");
         Program.Run("frame 1.2");
         Assert.Equal("9", screen.timerText3.text);
+
+        // Leaving early closes the screen: the next one gets its own 10 s.
+        Program.Run("changeCanvas 0");
+        Program.Run("changeCanvas 1");
+        Program.Run("frame 1.2");
+        Assert.False(screen.metalOpen);
+        Assert.Equal("9", screen.timerText1.text);
     }
 
     [Fact]
