@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, each through the scenes and commands of the start.
+/// One test for each thing the player does, each through the scenes and commands of the start.
 /// </summary>
 public class JobTests
 {
